@@ -14,12 +14,14 @@ trap 'kill $!; wait; rm -rf "$site"' EXIT
 passed=0 failed=0
 check()
 {
-    if [ "$2" ]
+    name=$1
+    shift
+    if "$@"
     then
         passed=$((passed + 1))
     else
         failed=$((failed + 1))
-        echo "FAIL: $1"
+        echo "FAIL: $name"
     fi
 }
 greetings()
@@ -33,12 +35,12 @@ do
     sleep 1
 done
 first=$(curl -s $url)
-check "first visit shows the stored message, encoded" "$(grep -F '<div>&lt;b&gt;Ann&lt;/b&gt;</div><div>Carl</div><div>Hi there Ann</div>' <<<"$first")"
-check "first visit shows no greeting" "$([ "$(greetings "$first")" = 0 ] && echo y)"
+check "first visit shows the stored message, encoded" grep -qF '<div>&lt;b&gt;Ann&lt;/b&gt;</div><div>Carl</div><div>Hi there Ann</div>' <<<"$first"
+check "first visit shows no greeting" [ "$(greetings "$first")" = 0 ]
 second=$(curl -s $url)
-check "second visit shows one greeting" "$([ "$(greetings "$second")" = 1 ] && echo y)"
+check "second visit shows one greeting" [ "$(greetings "$second")" = 1 ]
 post=$(curl -s -d __EVENTTARGET= ${url}Default.aspx)
-check "postback shows two greetings" "$([ "$(greetings "$post")" = 2 ] && echo y)"
-check "Data.xml holds one more message per visit" "$([ "$(grep -o '<message ' "$site/App_Data/Data.xml" | wc -l)" = 4 ] && echo y)"
+check "postback shows two greetings" [ "$(greetings "$post")" = 2 ]
+check "Data.xml holds one more message per visit" [ "$(grep -o '<message ' "$site/App_Data/Data.xml" | wc -l)" = 4 ]
 echo "$passed passed, $failed failed"
 [ $failed = 0 ]
