@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
@@ -29,7 +28,7 @@ namespace XmlParsingDom
                 XmlNodeList messages = doc.GetElementsByTagName("message");
 
                 //Iterate across elements
-                foreach (XmlElement message in messages.Cast<XmlElement>())
+                foreach (XmlElement message in messages)
                 {
                     //Build HTML elements
                     HtmlGenericControl container = new HtmlGenericControl("div");
